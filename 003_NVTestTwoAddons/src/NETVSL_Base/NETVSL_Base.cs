@@ -152,11 +152,11 @@ namespace NETVSL_Base {
             NETVSL_ResultCodes R = NETVSL_ResultCodes.GEN_INVBASE;
             NETVSL_ResultCodes AResCode;
 
-            // Stops at the first addon whose code is not GEN_OK and returns that code; later
+            // Stops at the first addon whose code is not SUCCESS and returns that code; later
             // addons are not loaded.
             foreach (TNETVSL_Addon Addon in fAddons) {
                 AResCode = Addon.Load();
-                if (AResCode != NETVSL_ResultCodes.GEN_OK) {
+                if (AResCode != NETVSL_ResultCodes.SUCCESS) {
                     R = AResCode;
                     break;
                 }
