@@ -27,6 +27,13 @@ namespace NETVSL_Tests {
             return VisApp.ActivePage;
         }//RegisterVisio()
 
+        /// <summary>
+        /// Registers a Visio application with no document open, so with no active page.
+        /// </summary>
+        public static void RegisterVisioWithoutPage() {
+            AppDomain.CurrentDomain.SetData("visio.application", new Visio.Application());
+        }//RegisterVisioWithoutPage()
+
         public static void UnregisterVisio() {
             AppDomain.CurrentDomain.SetData("visio.application", null);
         }//UnregisterVisio()

@@ -64,6 +64,8 @@ namespace NETVSL_Tests {
 
             THost.RegisterVisio();
             Assert.Equal(NETVSL_ResultCodes.GEN_INVBASE, VSL.Run(1, 2, "a=1"));
+            THost.RegisterVisioWithoutPage();
+            Assert.Equal(NETVSL_ResultCodes.GEN_INVBASE, VSL.Run(1, 3, "a=1"));
         }//ColorInc_Run_ChangesNothingWithoutVisioOrShape1()
 
     }//TRefColorIncTests

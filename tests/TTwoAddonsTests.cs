@@ -62,6 +62,14 @@ namespace NETVSL_Tests {
         }//Addon01_Run_WritesArgsIntoShape1()
 
         [Fact]
+        public void Addon01_Run_WithoutShape1OrPage_WritesNothing() {
+            THost.RegisterVisio();
+            Assert.Equal(NETVSL_ResultCodes.GEN_INVBASE, CreateLoaded().Run(1, 1, "a=1"));
+            THost.RegisterVisioWithoutPage();
+            Assert.Equal(NETVSL_ResultCodes.GEN_INVBASE, CreateLoaded().Run(1, 2, "a=1"));
+        }//Addon01_Run_WithoutShape1OrPage_WritesNothing()
+
+        [Fact]
         public void Addon01_ParsesArgumentsByTheParserRules() {
             Visio.Page Page = THost.RegisterVisio("Box");
             INETVSL VSL = CreateLoaded();

@@ -6,6 +6,7 @@ namespace Microsoft.Office.Interop.Visio {
     using System.Collections;
     using System.Collections.Generic;
     using System.Globalization;
+    using System.Runtime.InteropServices;
 
     public enum VisUnitCodes { visColor }
 
@@ -28,13 +29,16 @@ namespace Microsoft.Office.Interop.Visio {
             return S;
         }//Add()
 
+        public int Count { get { return fItems.Count; } }
+
         /// <summary>
-        /// 1-based, as in Visio; null where there is no such shape.
+        /// 1-based, as in Visio; like Visio, it throws where there is no such shape.
         /// </summary>
         public Shape this[object Index] {
             get {
                 int Ix0 = Convert.ToInt32(Index) - 1;
-                return (Ix0 >= 0) && (Ix0 < fItems.Count) ? fItems[Ix0] : null;
+                if ((Ix0 < 0) || (Ix0 >= fItems.Count)) throw new COMException("Invalid sheet identifier.");
+                return fItems[Ix0];
             }
         }
 

@@ -64,7 +64,7 @@ namespace NETVSL_Types
         /// </summary>
         NEEDSDOCWND = (ND | NW),
         NEEDSDRAWWND = (ND | NW | NDrW),
-        NEEDSPAGEWND = ND | NW | NPgT,
+        NEEDSPAGEWND = ND | NW | NDrW | NPgT,
         NEEDSMASTERWND = ND | NW | NMsT,
         NEEDSSTENWND = ND | NW | NStW,
         NEEDSSHEETWND = ND | NW | NShW,

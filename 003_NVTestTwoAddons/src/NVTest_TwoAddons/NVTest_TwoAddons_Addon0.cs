@@ -31,8 +31,9 @@ namespace NVTest_TwoAddons {
             Visio.Shape VShape = null;
 
             VPage = OwnerVSL.VisApp.ActivePage;
-            // Visio shape collections are 1-based, so index 1 is the first shape on the page.
-            VShape = VPage.Shapes[1];
+            // Visio shape collections are 1-based, so index 1 is the first shape on the page; with
+            // no active page or no shapes, where the lookup throws, VShape stays null.
+            if ((VPage != null) && (VPage.Shapes.Count > 0)) VShape = VPage.Shapes[1];
             if (VShape == null) {
 
             } else {
