@@ -198,7 +198,7 @@ namespace NVTest_TwoAddons {
             this.Controls.Add(this.panel1);
             this.Name = "NVTest_TwoAddons_Addon02_Form2";
             this.Text = "NVTest_TwoAddons_Addon02_Form2";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.NVTest_TwoAddons_Addon02_Form1_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.NVTest_TwoAddons_Addon02_Form2_Closing);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }//InitializeComponent()
@@ -210,9 +210,9 @@ namespace NVTest_TwoAddons {
             fOwnerAddon = AAddon;
         }//SpecialInit()
 
-        private void NVTest_TwoAddons_Addon02_Form1_Closing(object sender, CancelEventArgs e) {
+        private void NVTest_TwoAddons_Addon02_Form2_Closing(object sender, CancelEventArgs e) {
             fImClosing();
-        }//NVTest_TwoAddons_Addon02_Form1_Closing()
+        }//NVTest_TwoAddons_Addon02_Form2_Closing()
 
         private void bt_ShapesList_Click(object sender, System.EventArgs e) {
             string S = "";

@@ -38,10 +38,10 @@ namespace NVTest_TwoAddons {
 
             } else {
                 VShape.Text = Msg;
-                string X = ArgHndlr.FindValue("CMD");
+                string Cmd = ArgHndlr.FindValue("CMD");
                 // The key lookup ignores case but this value comparison does not, so "msgbox"
                 // shows nothing.
-                if (X == "MsgBox") MessageBox.Show("Here is a message box");
+                if (Cmd == "MsgBox") MessageBox.Show("Here is a message box");
             }
 
             return NETVSL_ResultCodes.GEN_INVBASE;
@@ -77,10 +77,10 @@ namespace NVTest_TwoAddons {
             TArgHandler ArgHndlr = new TArgHandler();
 
             ArgHndlr.ParseArgs(Args);
-            string X = ArgHndlr.FindValue("CMD");
+            string Cmd = ArgHndlr.FindValue("CMD");
             // An unknown or missing CMD runs nothing and returns GEN_INVBASE; the close commands
             // also return GEN_INVBASE.
-            switch (X) {
+            switch (Cmd) {
                 case "Win1_Open": ResCode = Form1_Open(SessionId); break;
                 case "Win1_Close": Form1_Close(); break;
                 case "Win2_Open": ResCode = Form2_Open(SessionId); break;
