@@ -54,7 +54,7 @@ namespace NETVSL_Common {
 
         public void ParseArgs(string ArgStr) {
             TParseState ParseState = new TParseState();
-            char Ch, Ahead;
+            char Ch;
             ParseState_Reset(ref ParseState);
             // Each call replaces the results of the previous one; null input yields no arguments.
             AList.Clear();
@@ -66,7 +66,6 @@ namespace NETVSL_Common {
             while (ParsePos < (Len - 1)) {
                 ParsePos++;
                 Ch = S[ParsePos];
-                if (ParsePos < (Len - 1)) Ahead = S[ParsePos + 1]; else Ahead = ' ';
 
                 switch (ParseState.ParseStep) {
 

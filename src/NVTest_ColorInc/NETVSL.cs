@@ -112,7 +112,7 @@ for (int Ix0 = 0; Ix0 < ArgHandler.ArgCount(); Ix0++)
   // Use the "Shapes" property to get a reference to a Shape object. With no document open there is
   // no active page, and the lookup throws on a page without shapes, so both leave visioShape null.
   if ((visioPage != null) && (visioPage.Shapes.Count > 0))
-    visioShape = visioPage.Shapes.get_ItemU((object) 1);
+    visioShape = visioPage.Shapes.get_ItemU(1);
   // Only the shape with index 1 on the active page is changed; no other shape is touched.
   if (visioShape == null)
     return NETVSL_ResultCodes.GEN_INVBASE;

@@ -15,10 +15,8 @@ namespace NVTest_TwoAddons {
         /// index, so Addon01 is 1 and Addon02 is 2.
         /// </summary>
         public NETVSL() : base() {
-            TNVTest_TwoAddons_Addon01 Addon01 = new TNVTest_TwoAddons_Addon01(this);
-            Addon_Add(Addon01);
-            TNVTest_TwoAddons_Addon02 Addon02 = new TNVTest_TwoAddons_Addon02(this);
-            Addon_Add(Addon02);
+            Addon_Add(new TNVTest_TwoAddons_Addon01(this));
+            Addon_Add(new TNVTest_TwoAddons_Addon02(this));
         }
     }
 

@@ -167,11 +167,9 @@ namespace NVTest_TwoAddons {
 
                 //Win API magic.
                 //Window "behind" Form2 should now be Visio
-                int VisioHWND = OwnerVSL.VisApp.WindowHandle32;
-                System.IntPtr Form2Handle = Form2.Handle;
                 // With index -8 the value becomes the owner window, so Form2 stays above Visio's
                 // window; this needs the handle, hence after Show.
-                NETVSL_WinAPI.WinAPI.SetWindowLong(Form2Handle, -8, VisioHWND); //GWL_HWNDPARENT
+                NETVSL_WinAPI.WinAPI.SetWindowLong(Form2.Handle, -8, OwnerVSL.VisApp.WindowHandle32); //GWL_HWNDPARENT
                 // Also keeps Form2 above windows of other applications.
                 Form2.TopMost = true;
 
