@@ -28,21 +28,21 @@ namespace NETVSL_Types
         /// <summary>
         /// Composite values OR the single bits: NEEDSPAGEWND 135 = ND 1 | NW 2 | NDrW 4 | NPgT 128.
         /// </summary>
-        NEEDSDOC = 1,
-        NEEDSDOCWND = 3,
-        NEEDSDRAWWND = 7,
-        NEEDSPAGEWND = 135,
-        NEEDSMASTERWND = 263,
-        NEEDSSTENWND = 11,
-        NEEDSSHEETWND = 19,
-        NEEDSICONWND = 35,
-        NEEDSTARGET = 65,
-        NEEDSTARGPAGE = 193,
-        NEEDSTARGMASTER = 321,
+        NEEDSDOC = ND,
+        NEEDSDOCWND = ND | NW,
+        NEEDSDRAWWND = ND | NW | NDrW,
+        NEEDSPAGEWND = ND | NW | NDrW | NPgT,
+        NEEDSMASTERWND = ND | NW | NDrW | NMsT,
+        NEEDSSTENWND = ND | NW | NStW,
+        NEEDSSHEETWND = ND | NW | NShW,
+        NEEDSICONWND = ND | NW | NIcW,
+        NEEDSTARGET = ND | NT,
+        NEEDSTARGPAGE = ND | NT | NPgT,
+        NEEDSTARGMASTER = ND | NT | NMsT,
         /// <summary>
         /// NEEDSSELECTION 577 = ND 1 | NT 64 | NS 512.
         /// </summary>
-        NEEDSSELECTION = 577,
+        NEEDSSELECTION = ND | NT | NS,
     }
 
     public enum NETVSL_AddOnInfo_InvokeOnMask : int
